@@ -4,37 +4,37 @@ namespace ClassLibDemo.DAL.SQLServer
     /// Factory for the SQL Server implementations; callers receive only the shared interfaces, so
     /// another back end can supply the same objects.
     /// </summary>
-    public class DALManager
+    public class DALManager : ClassLibDemo.DAL.Interface.IDALManager
     {
         /// <summary>
         /// Every call returns a new instance; nothing is cached or shared between callers.
         /// </summary>
-        ClassLibDemo.DAL.Interface.IProduct CreateProduct()
+        public ClassLibDemo.DAL.Interface.IProduct CreateProduct()
         {
             return new Product();
         }
 
-        ClassLibDemo.DAL.Interface.IProductList CreateProductList()
+        public ClassLibDemo.DAL.Interface.IProductList CreateProductList()
         {
             return new ProductList();
         }
 
-        ClassLibDemo.DAL.Interface.IProductIn CreateProductIn()
+        public ClassLibDemo.DAL.Interface.IProductIn CreateProductIn()
         {
             return new ProductIn();
         }
 
-        ClassLibDemo.DAL.Interface.IProductInList CreateProductInList()
+        public ClassLibDemo.DAL.Interface.IProductInList CreateProductInList()
         {
             return new ProductInList();
         }
 
-        ClassLibDemo.DAL.Interface.IProductStore CreateProductStore()
+        public ClassLibDemo.DAL.Interface.IProductStore CreateProductStore()
         {
             return new ProductStore();
         }
 
-        ClassLibDemo.DAL.Interface.IProductStoreList CreateProductStoreList()
+        public ClassLibDemo.DAL.Interface.IProductStoreList CreateProductStoreList()
         {
             return new ProductStoreList();
         }

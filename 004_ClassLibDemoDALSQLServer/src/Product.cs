@@ -11,7 +11,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// 行
     /// </summary>
     [Serializable]
-    public class Product : Entity
+    public class Product : Entity, ClassLibDemo.DAL.Interface.IProduct
     {
         /// <summary>
         /// Each property below reads a NULL column as a default (0 or an empty string), so callers

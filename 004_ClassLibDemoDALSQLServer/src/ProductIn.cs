@@ -11,7 +11,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// 订单/采购/入库表行类
     /// </summary>
     [Serializable]
-    public class ProductIn : Entity
+    public class ProductIn : Entity, ClassLibDemo.DAL.Interface.IProductIn
     {
         /// <summary>
         /// A NULL column reads as 0, an empty string, or, for InTime, 1900-01-01. Code that tests

@@ -12,7 +12,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// 业务类
     /// </summary>
     [Serializable]
-    public class ProductInList : Table
+    public class ProductInList : Table, ClassLibDemo.DAL.Interface.IProductInList
     {
         /// <summary>
         /// Saves this list's own rows and their stock changes in one transaction.

@@ -13,7 +13,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// 产品集合类
     /// </summary>
     [Serializable]
-    public class ProductList : Table
+    public class ProductList : Table, ClassLibDemo.DAL.Interface.IProductList
     {
         /// <summary>
         /// 构造：初始化表结构

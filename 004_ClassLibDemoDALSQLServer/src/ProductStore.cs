@@ -11,7 +11,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// 库存商品表行类
     /// </summary>
     [Serializable]
-    public class ProductStore : Entity
+    public class ProductStore : Entity, ClassLibDemo.DAL.Interface.IProductStore
     {
         /// <summary>
         /// 获取当前记录新的最大值

@@ -12,7 +12,7 @@ namespace ClassLibDemo.DAL.SQLServer
     /// Describes dbo.PSTORE, which has one stock record per product code and price.
     /// </summary>
     [Serializable]
-    public class ProductStoreList : Table
+    public class ProductStoreList : Table, ClassLibDemo.DAL.Interface.IProductStoreList
     {
         /// <summary>
         /// 构造：初始化表结构
