@@ -15,7 +15,7 @@ fi
 version=$(ls /usr/lib/postgresql | sort -n | tail -n 1)
 pg_ctlcluster "$version" main status >/dev/null || pg_ctlcluster "$version" main start
 export PGOPTIONS="-c client_min_messages=warning"
-until pg_isready -q -h localhost; do sleep 1; done
+timeout 60 bash -c 'until pg_isready -q -h localhost; do sleep 1; done'
 
 admin() { runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 -v login="$login" -v password="$password" -v database="$database" "$@"; }
 admin <<'SQL'
