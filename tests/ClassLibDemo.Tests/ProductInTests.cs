@@ -72,9 +72,8 @@ namespace ClassLibDemo.Tests
         [Fact]
         public void ProductInBL_AddsOrMergesStock()
         {
-            CheckStockIn(
-                delegate(IProductIn[] rows) { IProductInList list = DALHelper.DALManager.CreateProductInList(); list.Rows.AddRange(rows); new ProductInBL().ProductIn(list); },
-                delegate(IProductIn[] rows) { IProductInList list = DALHelper.DALManager.CreateProductInList(); list.Rows.AddRange(rows); new ProductInBL().ProductIn(list); });
+            Action<IProductIn[]> stockIn = delegate(IProductIn[] rows) { IProductInList list = DALHelper.DALManager.CreateProductInList(); list.Rows.AddRange(rows); new ProductInBL().ProductIn(list); };
+            CheckStockIn(stockIn, stockIn);
         }
 
         [Fact]
