@@ -26,8 +26,8 @@ namespace ClassLib.OrmDemo
         {
             //程序开始
             Console.WriteLine("AgileEAS.NET平台ORM组件使用例子，按任意键开始...");
-            // Console.Read returns after Enter, so each pause waits for a line, not a single key.
-            Console.Read();
+            // Console.ReadLine takes the whole line up to Enter, so each pause waits for a new line.
+            Console.ReadLine();
 
             //***********************************
             //读取全表数据的Demo
@@ -38,7 +38,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //***********************************
@@ -49,7 +49,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //***********************************
@@ -62,7 +62,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //***********************************
@@ -73,7 +73,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //***********************************
@@ -85,7 +85,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo1
@@ -94,7 +94,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition1();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo2
@@ -102,7 +102,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition2();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo3
@@ -110,7 +110,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition3();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo4
@@ -118,7 +118,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition4();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo5
@@ -126,7 +126,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition5();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件查询Demo6
@@ -134,7 +134,7 @@ namespace ClassLib.OrmDemo
             conditionDemo.DemoCondition6();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件删除Demo
@@ -145,7 +145,7 @@ namespace ClassLib.OrmDemo
             conditionUpdate.DemoConditionDelete();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件更新Demo
@@ -153,7 +153,7 @@ namespace ClassLib.OrmDemo
             conditionUpdate.DemoConditionUpdate();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //条件更新Demo
@@ -161,7 +161,7 @@ namespace ClassLib.OrmDemo
             conditionUpdate.DemoConditionUpdate2();
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //Demo自定义业务
@@ -173,7 +173,7 @@ namespace ClassLib.OrmDemo
 
             //按任意键继续
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //事务处理Demo
@@ -183,7 +183,7 @@ namespace ClassLib.OrmDemo
             productInDemo.ProductIn1();
 
             Console.WriteLine("按任意键继续...");
-            Console.Read();
+            Console.ReadLine();
             //***********************************
 
             //事务处理Demo
@@ -191,7 +191,7 @@ namespace ClassLib.OrmDemo
             productInDemo.ProductIn2();
 
             Console.WriteLine("按任意键结束。");
-            Console.Read();
+            Console.ReadLine();
         }
 
         #endregion
