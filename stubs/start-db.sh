@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Stand-in for SQL Server: installs PostgreSQL if missing, starts it, makes the database and login that
-# 001_ClassLibOrmDemo/Context.xml names, gives it what SQL Server has built in and the given SQL uses
-# (schema dbo, isnull(a, b)), and runs 001_ClassLibOrmDemo/CreateTestTables.sql. Safe to run again.
+# ClassLib.OrmDemo/Context.xml names, gives it what SQL Server has built in and the given SQL uses
+# (schema dbo, isnull(a, b)), and runs ClassLib.OrmDemo/CreateTestTables.sql. Safe to run again.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
-connection=$(sed -n 's/.*name="ConnectionString" value="\([^"]*\)".*/\1/p' 001_ClassLibOrmDemo/Context.xml)
+connection=$(sed -n 's/.*name="ConnectionString" value="\([^"]*\)".*/\1/p' ClassLib.OrmDemo/Context.xml)
 setting() { tr ';' '\n' <<<"$connection" | sed -n "s/^$1=//p"; }
 database=$(setting Database); login=$(setting Username); password=$(setting Password)
 
@@ -29,4 +29,4 @@ create schema if not exists dbo authorization :"login";
 create or replace function public.isnull(anyelement, anyelement) returns anyelement
     language sql immutable as 'select coalesce($1, $2)';
 SQL
-PGPASSWORD="$password" psql -q -v ON_ERROR_STOP=1 -h localhost -U "$login" -d "$database" -f 001_ClassLibOrmDemo/CreateTestTables.sql
+PGPASSWORD="$password" psql -q -v ON_ERROR_STOP=1 -h localhost -U "$login" -d "$database" -f ClassLib.OrmDemo/CreateTestTables.sql
