@@ -39,7 +39,7 @@ namespace ClassLib.OrmDemo
             productIn.Name = product.Name;
             productIn.Spec = product.Spec;
             productIn.Unit = product.Unit;
-            productIn.Price = (decimal)12.80;
+            productIn.Price = 12.80m;
             productIn.Number = 200;
             productIn.InTime = DateTime.Now;
 
@@ -98,7 +98,7 @@ namespace ClassLib.OrmDemo
             productIn.Name = product.Name;
             productIn.Spec = product.Spec;
             productIn.Unit = product.Unit;
-            productIn.Price = (decimal)12.80;
+            productIn.Price = 12.80m;
             productIn.Number = 200;
             productIn.InTime = DateTime.Now;
 
