@@ -23,7 +23,7 @@ namespace ClassLibDemo.BL
         {
             var productStore = DALHelper.DALManager.CreateProductStore();
             productStore.DataAccessor = accessor;
-            IProductInList pInList = (parameters[0]) as IProductInList;
+            IProductInList pInList = parameters[0] as IProductInList;
 
             foreach (IProductIn pIn in pInList.Rows)
             {
