@@ -21,8 +21,6 @@ namespace ClassLib.OrmDemo
             //查询表
             OrmContext.OrmAccessor.Query(productList);
 
-            //列数
-            int cols = productList.Columns.Count;
             //遍历行输出
             foreach (Product p in productList.Rows)
             {

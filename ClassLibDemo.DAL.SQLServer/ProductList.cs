@@ -62,9 +62,9 @@ namespace ClassLibDemo.DAL.SQLServer
         public void GetProductListByUnit(string unit)
         {
             Condition condition = this.CreateCondition();
-            ConditionElement element1 = condition.AddElement("UNIT", unit);
+            condition.AddElement("UNIT", unit);
             // Results come back ordered by IDN.
-            ConditionElement order = condition.AddOrderElement("IDN");
+            condition.AddOrderElement("IDN");
             this.Query(condition);
         }
         public void GetProductListByCode1(string code)
@@ -74,7 +74,7 @@ namespace ClassLibDemo.DAL.SQLServer
             // null code becomes an empty string.
             string sqlText = "left(CODE,1)='" + (code ?? string.Empty).Replace("'", "''") + "'";
             Condition condition = this.CreateCondition();
-            ConditionElement element = condition.AddElement("SQL", sqlText, ElementType.SqlText);
+            condition.AddElement("SQL", sqlText, ElementType.SqlText);
             condition.AddOrderElement("IDN", true);
             this.Query(condition);
         }
@@ -83,7 +83,7 @@ namespace ClassLibDemo.DAL.SQLServer
             Condition condition = this.CreateCondition();
             // CODE is compared with LIKE rather than equality, so any wildcard characters in the
             // code take effect.
-            ConditionElement element = condition.AddElement("CODE", code, ElementType.SqlLike);
+            condition.AddElement("CODE", code, ElementType.SqlLike);
             this.Query(condition);
         }
         public void GetProductListByIDN(int iStart, int iEnd)
@@ -95,7 +95,7 @@ namespace ClassLibDemo.DAL.SQLServer
             // The two list items are the lower and upper bounds for BETWEEN, in that order. SQL
             // BETWEEN includes both ends, so iStart=3, iEnd=5 matches IDN 3, 4 and 5. If iStart >
             // iEnd, nothing matches.
-            ConditionElement element = condition.AddElement("IDN", parameters, ElementType.SqlBetween);
+            condition.AddElement("IDN", parameters, ElementType.SqlBetween);
             this.Query(condition);
         }
         public void GetProductListByIDNAndCode(int iStart, int iEnd, string code)
@@ -104,11 +104,11 @@ namespace ClassLibDemo.DAL.SQLServer
             List<int> parameters = new List<int>(2);
             parameters.Add(iStart);
             parameters.Add(iEnd);
-            ConditionElement element1 = condition.AddElement("IDN", parameters, ElementType.SqlBetween);
+            condition.AddElement("IDN", parameters, ElementType.SqlBetween);
             string sqlText = "left(CODE,1)='" + (code ?? string.Empty).Replace("'", "''") + "'";
             // Both elements are added to one condition with no combine type, unlike the explicit
             // OR in GetProductListByIDNOrCodeUnit.
-            ConditionElement element2 = condition.AddElement("SQL", sqlText, ElementType.SqlText);
+            condition.AddElement("SQL", sqlText, ElementType.SqlText);
             this.Query(condition);
         }
         public void GetProductListByIDNOrCodeUnit(int iStart, int iEnd, string code, string unit)
@@ -117,11 +117,11 @@ namespace ClassLibDemo.DAL.SQLServer
             List<int> parameters = new List<int>(2);
             parameters.Add(iStart);
             parameters.Add(iEnd);
-            ConditionElement element1 = condition1.AddElement("IDN", parameters, ElementType.SqlBetween);
+            condition1.AddElement("IDN", parameters, ElementType.SqlBetween);
 
             Condition condition2 = this.CreateCondition();
-            ConditionElement element2 = condition2.AddElement("CODE", code, ElementType.SqlLike);
-            ConditionElement element3 = condition2.AddElement("UNIT", unit);
+            condition2.AddElement("CODE", code, ElementType.SqlLike);
+            condition2.AddElement("UNIT", unit);
 
             // condition2 is joined with OR. A row matches if its IDN is in range, or if its code
             // matches the pattern and its unit equals unit.
@@ -142,8 +142,8 @@ namespace ClassLibDemo.DAL.SQLServer
             List<int> parameters = new List<int>(2);
             parameters.Add(iStart);
             parameters.Add(iEnd);
-            ConditionElement element1 = condition.AddElement("IDN", parameters, ElementType.SqlBetween);
-            ConditionElement element2 = condition.AddElement("UNIT", unit);
+            condition.AddElement("IDN", parameters, ElementType.SqlBetween);
+            condition.AddElement("UNIT", unit);
             // Rows are deleted in the database by condition, without being loaded first. Only rows
             // in the IDN range with the given unit are removed.
             this.Delete(condition);
@@ -151,8 +151,8 @@ namespace ClassLibDemo.DAL.SQLServer
         public void UpdateProductDescription(string code,string unit, string desc)
         {
             Condition condition = this.CreateCondition();
-            ConditionElement element1 = condition.AddElement("CODE", code, ElementType.SqlLike);
-            ConditionElement element2 = condition.AddElement("UNIT", unit);
+            condition.AddElement("CODE", code, ElementType.SqlLike);
+            condition.AddElement("UNIT", unit);
 
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("DESCRIPTION", desc);
@@ -163,8 +163,8 @@ namespace ClassLibDemo.DAL.SQLServer
         public void UpdateProductDescription2(string code, string unit, string desc)
         {
             Condition condition = this.CreateCondition();
-            ConditionElement element1 = condition.AddElement("CODE", code, ElementType.SqlLike);
-            ConditionElement element2 = condition.AddElement("UNIT", unit);
+            condition.AddElement("CODE", code, ElementType.SqlLike);
+            condition.AddElement("UNIT", unit);
 
             // This does the same update as UpdateProductDescription, but through a
             // ColumnCollection with the column typed as String.
