@@ -7,7 +7,7 @@ using Xunit;
 namespace ClassLibDemo.Tests
 {
     /// <summary>
-    /// 程序的启动、全表读取与单行的查询、插入、修改、删除(作业1～6、10)
+    /// 程序的启动、全表读取与单行的查询、插入、修改、删除
     /// </summary>
     public class DataObjectDemoTests : DemoTestBase
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace ClassLibDemo.Tests
 {
     /// <summary>
-    /// 事务中的入库：直接经ProductInList与经业务层ProductInBL(作业11～12)
+    /// 事务中的入库：直接经ProductInList与经业务层ProductInBL
     /// </summary>
     public class ProductInTests : DemoTestBase
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace ClassLibDemo.Tests
 {
     /// <summary>
-    /// ProductList的条件查询、条件删除与条件更新(作业7～9)
+    /// ProductList的条件查询、条件删除与条件更新
     /// </summary>
     public class ProductListTests : DemoTestBase
     {
